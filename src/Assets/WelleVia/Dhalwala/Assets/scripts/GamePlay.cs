@@ -263,9 +263,7 @@ public class GamePlay : MonoBehaviour
 
     public void arrowDistance(int i)
     {
-
-
-
+        arrow.transform.localPosition = trollyData.arrowDistance[i][0];
     }
 
     public void resetPostion()
@@ -712,8 +710,8 @@ public class GamePlay : MonoBehaviour
 
         if (postionNumber < _EnemyPosition.transform.childCount)
         {
-            parkingArea[1].transform.position = _EnemyPosition.transform.GetChild(postionNumber).transform.position;
-            parkingArea[1].transform.rotation = _EnemyPosition.transform.GetChild(postionNumber).transform.rotation;
+            parkingArea[0].transform.position = _EnemyPosition.transform.GetChild(postionNumber).transform.position;
+            parkingArea[0].transform.rotation = _EnemyPosition.transform.GetChild(postionNumber).transform.rotation;
             postionNumber++;
             StartCoroutine(checkPostion());
         }
