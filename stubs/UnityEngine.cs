@@ -52,8 +52,7 @@ namespace UnityEngine
 
         public void SendMessage(string method, object value)
         {
-            foreach (var c in components.ToList())
-                c.GetType().GetMethod(method, Engine.Any)?.Invoke(c, BindingFlags.DoNotWrapExceptions, null, new[] { value }, null);
+            foreach (var c in components.ToList()) Engine.Call(c, method, value);
         }
 
         internal GameObject Copy(Transform parent)
@@ -268,8 +267,9 @@ namespace UnityEngine
             Step(seconds);
         }
 
-        static void Call(MonoBehaviour b, string method) =>
-            b.GetType().GetMethod(method, Any)?.Invoke(b, BindingFlags.DoNotWrapExceptions, null, null, null);
+        // Calls the target's method of that name, public or not, when it has one.
+        internal static void Call(object target, string method, params object[] args) =>
+            target.GetType().GetMethod(method, Any)?.Invoke(target, BindingFlags.DoNotWrapExceptions, null, args, null);
     }
 }
 
