@@ -271,8 +271,8 @@ public class GamePlay : MonoBehaviour
 
         if (newPostion.x == 0)
         {
-            PlayerVehicle.transform.rotation = _EnemyPosition.transform.GetChild(trollyData.levelPath[currentlevel - 1][0]).transform.rotation;
-            PlayerVehicle.transform.position = _EnemyPosition.transform.GetChild(trollyData.levelPath[currentlevel - 1][0]).transform.position;
+            PlayerVehicle.transform.rotation = _EnemyPosition.transform.GetChild(trollyData.levelPath[dataLoadToLevel - 1][0]).transform.rotation;
+            PlayerVehicle.transform.position = _EnemyPosition.transform.GetChild(trollyData.levelPath[dataLoadToLevel - 1][0]).transform.position;
         }
         else
         {
