@@ -80,7 +80,7 @@ public class GamePlay : MonoBehaviour
     {
       
 
-        Ad = (AD)GetComponent(typeof(AD));
+        Ad = GetComponent<AD>();
 
         GameStart = false;
         Time.timeScale = 1;
@@ -169,10 +169,10 @@ public class GamePlay : MonoBehaviour
         ParkingAreaLeft = totalParking;
 
 
-        UI[6].gameObject.GetComponent<UnityEngine.UI.Image>().overrideSprite = StartSprite[0];
+        UI[6].GetComponent<Image>().overrideSprite = StartSprite[0];
 
         yield return new WaitForSeconds(1);
-        UI[6].gameObject.GetComponent<UnityEngine.UI.Image>().overrideSprite = StartSprite[1];
+        UI[6].GetComponent<Image>().overrideSprite = StartSprite[1];
         yield return new WaitForSeconds(1);
 
         GameStart = true;
@@ -249,7 +249,7 @@ public class GamePlay : MonoBehaviour
 
     public void coinCollect()
     {
-        totalCoin = totalCoin += 500;
+        totalCoin += 500;
 
         int newCoin = PlayerPrefs.GetInt("Coin") + 500;
 
@@ -314,10 +314,10 @@ public class GamePlay : MonoBehaviour
 
         //Instantiate Props in the scene
 
-        GameObject gameProps = Instantiate(levelProps[trollyData.propsPosition[currentlevel - 1][0]], levelPropsPostion.transform.localPosition, levelPropsPostion.transform.localRotation) as GameObject;
+        GameObject gameProps = Instantiate(levelProps[trollyData.propsPosition[currentlevel - 1][0]], levelPropsPostion.transform.localPosition, levelPropsPostion.transform.localRotation);
 
         //Instantiate player in the scene
-        PlayerVehicle = Instantiate(Players[trollyData.vehicleType[dataLoadToLevel - 1]], transform.position, transform.rotation) as GameObject;
+        PlayerVehicle = Instantiate(Players[trollyData.vehicleType[dataLoadToLevel - 1]], transform.position, transform.rotation);
 
         transform.parent = PlayerVehicle.transform;
 
@@ -356,7 +356,7 @@ public class GamePlay : MonoBehaviour
             }
             else
             {
-                GameObject neck = Instantiate(Enemy_[0], _EnemyPosition.transform.GetChild(trollyData.levelPath[dataLoadToLevel - 1][x]).transform.position, _EnemyPosition.transform.GetChild(trollyData.levelPath[dataLoadToLevel - 1][x]).transform.rotation) as GameObject;
+                GameObject neck = Instantiate(Enemy_[0], _EnemyPosition.transform.GetChild(trollyData.levelPath[dataLoadToLevel - 1][x]).transform.position, _EnemyPosition.transform.GetChild(trollyData.levelPath[dataLoadToLevel - 1][x]).transform.rotation);
 
                 neck.transform.parent = EnemyContainer.transform;
                 neck.SetActive(false);
@@ -395,9 +395,7 @@ public class GamePlay : MonoBehaviour
 
         timer.currentLevel = currentlevel;
 
-        float Ctimer = trollyData.levelTimer[CarNumber - 1][currentlevel - 1] + 50;
-
-        timer.timeLeft = (int)Ctimer;
+        timer.timeLeft = trollyData.levelTimer[CarNumber - 1][currentlevel - 1] + 50;
         life = 100;
 
         fps = GameObject.Find("FPS").GetComponent<Text>();
