@@ -38,7 +38,7 @@ public class GamePlay : MonoBehaviour
     int totalParking;
     int totalParked;
 
-    int levelname;
+    int newestLevel;
     int life;
     int lastUi;
     int totalCoin;
@@ -70,7 +70,7 @@ public class GamePlay : MonoBehaviour
     public GameObject _EnemyPosition;
 
     public GameObject[] Enemy_;
-    LEVELManagement trollyData;
+    LEVELManagement levelData;
 
     GameObject carload;
 
@@ -129,7 +129,7 @@ public class GamePlay : MonoBehaviour
     }
     IEnumerator Initializ()
     {
-        trollyData = GetComponent<LEVELManagement>();
+        levelData = GetComponent<LEVELManagement>();
 
         loadCar();
         loadGameAssets();
@@ -139,7 +139,7 @@ public class GamePlay : MonoBehaviour
         SetActiveItem(tempObj);
         lastUi = 6;
         arrowDistance(0);
-        UI[6].transform.GetChild(0).GetComponent<Text>().text = trollyData.levelTask[dataLoadToLevel - 1][0] + "\n";
+        UI[6].transform.GetChild(0).GetComponent<Text>().text = levelData.levelTask[dataLoadToLevel - 1][0] + "\n";
 
         yield return new WaitForSeconds(.5f);
 
@@ -149,14 +149,14 @@ public class GamePlay : MonoBehaviour
 
         MonoBehaviour carControll = PlayerVehicle.GetComponent("CarController") as MonoBehaviour;
       
-        MonoBehaviour player_controller = PlayerVehicle.GetComponent("CarAudio") as MonoBehaviour;
-        MonoBehaviour player_controller1 = PlayerVehicle.GetComponent("CarUserControl") as MonoBehaviour;
+        MonoBehaviour carAudio = PlayerVehicle.GetComponent("CarAudio") as MonoBehaviour;
+        MonoBehaviour carUserControl = PlayerVehicle.GetComponent("CarUserControl") as MonoBehaviour;
 
 
         carControll.enabled = true;
        
-        player_controller.enabled = true;
-        player_controller1.enabled = true;
+        carAudio.enabled = true;
+        carUserControl.enabled = true;
 
         transform.GetComponent<AudioSource>().volume = PlayerPrefs.GetFloat("VolumeLevel");
         transform.GetComponent<AudioSource>().enabled = true;
@@ -219,13 +219,13 @@ public class GamePlay : MonoBehaviour
 
     public void tutorial()
     {
-        int i = PlayerPrefs.GetInt("Controller");
+        int controller = PlayerPrefs.GetInt("Controller");
         if (currentlevel > 1)
         {
             return;
         }
 
-        if (i == 0)
+        if (controller == 0)
         {
             tut[1].SetActive(true);
             tut[0].SetActive(false);
@@ -263,7 +263,7 @@ public class GamePlay : MonoBehaviour
 
     public void arrowDistance(int i)
     {
-        arrow.transform.localPosition = trollyData.arrowDistance[i][0];
+        arrow.transform.localPosition = levelData.arrowDistance[i][0];
     }
 
     public void resetPostion()
@@ -271,8 +271,8 @@ public class GamePlay : MonoBehaviour
 
         if (newPostion.x == 0)
         {
-            PlayerVehicle.transform.rotation = _EnemyPosition.transform.GetChild(trollyData.levelPath[dataLoadToLevel - 1][0]).transform.rotation;
-            PlayerVehicle.transform.position = _EnemyPosition.transform.GetChild(trollyData.levelPath[dataLoadToLevel - 1][0]).transform.position;
+            PlayerVehicle.transform.rotation = _EnemyPosition.transform.GetChild(levelData.levelPath[dataLoadToLevel - 1][0]).transform.rotation;
+            PlayerVehicle.transform.position = _EnemyPosition.transform.GetChild(levelData.levelPath[dataLoadToLevel - 1][0]).transform.position;
         }
         else
         {
@@ -291,33 +291,33 @@ public class GamePlay : MonoBehaviour
 
         if (CarNumber == 1)
         {
-            levelname = PlayerPrefs.GetInt("Car1Level") + 1;
+            newestLevel = PlayerPrefs.GetInt("Car1Level") + 1;
 
 
-            Debug.Log(levelname + " levelname");
+            Debug.Log(newestLevel + " newestLevel");
         }
         else if (CarNumber == 2)
         {
 
-            levelname = PlayerPrefs.GetInt("Car2Level") + 1;
+            newestLevel = PlayerPrefs.GetInt("Car2Level") + 1;
 
-            Debug.Log(levelname + " levelname");
+            Debug.Log(newestLevel + " newestLevel");
         }
 
         currentlevel = PlayerPrefs.GetInt("CurrentLevel");
 
-        dataLoadToLevel = trollyData.levelToLoad[currentlevel - 1];
+        dataLoadToLevel = levelData.levelToLoad[currentlevel - 1];
 
-        PlayerPrefs.SetInt("camera", trollyData.vehicleType[dataLoadToLevel - 1]);
+        PlayerPrefs.SetInt("camera", levelData.vehicleType[dataLoadToLevel - 1]);
 
         CoinTarget = 0;
 
         //Instantiate Props in the scene
 
-        GameObject gameProps = Instantiate(levelProps[trollyData.propsPosition[currentlevel - 1][0]], levelPropsPostion.transform.localPosition, levelPropsPostion.transform.localRotation);
+        GameObject gameProps = Instantiate(levelProps[levelData.propsPosition[currentlevel - 1][0]], levelPropsPostion.transform.localPosition, levelPropsPostion.transform.localRotation);
 
         //Instantiate player in the scene
-        PlayerVehicle = Instantiate(Players[trollyData.vehicleType[dataLoadToLevel - 1]], transform.position, transform.rotation);
+        PlayerVehicle = Instantiate(Players[levelData.vehicleType[dataLoadToLevel - 1]], transform.position, transform.rotation);
 
         transform.parent = PlayerVehicle.transform;
 
@@ -338,11 +338,11 @@ public class GamePlay : MonoBehaviour
 
         }
 
-        parkingArea = new GameObject[trollyData.levelPath[dataLoadToLevel - 1].Length];
+        parkingArea = new GameObject[levelData.levelPath[dataLoadToLevel - 1].Length];
 
 
 
-        for (int x = 0; x < trollyData.levelPath[dataLoadToLevel - 1].Length; x++)
+        for (int x = 0; x < levelData.levelPath[dataLoadToLevel - 1].Length; x++)
         {
 
 
@@ -350,18 +350,18 @@ public class GamePlay : MonoBehaviour
             {
 
                 playerPlaced = true;
-                PlayerVehicle.transform.rotation = _EnemyPosition.transform.GetChild(trollyData.levelPath[dataLoadToLevel - 1][x]).transform.rotation;
-                PlayerVehicle.transform.position = _EnemyPosition.transform.GetChild(trollyData.levelPath[dataLoadToLevel - 1][x]).transform.position;
+                PlayerVehicle.transform.rotation = _EnemyPosition.transform.GetChild(levelData.levelPath[dataLoadToLevel - 1][x]).transform.rotation;
+                PlayerVehicle.transform.position = _EnemyPosition.transform.GetChild(levelData.levelPath[dataLoadToLevel - 1][x]).transform.position;
 
             }
             else
             {
-                GameObject neck = Instantiate(Enemy_[0], _EnemyPosition.transform.GetChild(trollyData.levelPath[dataLoadToLevel - 1][x]).transform.position, _EnemyPosition.transform.GetChild(trollyData.levelPath[dataLoadToLevel - 1][x]).transform.rotation);
+                GameObject area = Instantiate(Enemy_[0], _EnemyPosition.transform.GetChild(levelData.levelPath[dataLoadToLevel - 1][x]).transform.position, _EnemyPosition.transform.GetChild(levelData.levelPath[dataLoadToLevel - 1][x]).transform.rotation);
 
-                neck.transform.parent = EnemyContainer.transform;
-                neck.SetActive(false);
+                area.transform.parent = EnemyContainer.transform;
+                area.SetActive(false);
 
-                parkingArea[parkingAreaAdded] = neck;
+                parkingArea[parkingAreaAdded] = area;
                 parkingAreaAdded++;
             }
 
@@ -395,7 +395,7 @@ public class GamePlay : MonoBehaviour
 
         timer.currentLevel = currentlevel;
 
-        timer.timeLeft = trollyData.levelTimer[CarNumber - 1][currentlevel - 1] + 50;
+        timer.timeLeft = levelData.levelTimer[CarNumber - 1][currentlevel - 1] + 50;
         life = 100;
 
         fps = GameObject.Find("FPS").GetComponent<Text>();
@@ -459,11 +459,11 @@ public class GamePlay : MonoBehaviour
     }
 
 
-    public IEnumerator collisioneffect(float _life)
+    public IEnumerator collisioneffect(float damage)
     {
         if (life > 0)
         {
-            life = life - (int)_life;
+            life = life - (int)damage;
         }
         if (life < 0)
         {
@@ -663,7 +663,7 @@ public class GamePlay : MonoBehaviour
 
 
 
-        if (levelname == currentlevel && currentlevel < 20)
+        if (newestLevel == currentlevel && currentlevel < 20)
         {
             if (CarNumber == 1)
             {
